@@ -117,27 +117,26 @@ namespace VelteRel
                         XmlElement el = i as XmlElement;
                         if (el != null)
                         {
-                            // The unprefixed name only matches elements written without a prefix;
-                            // a resource without a match ends the loop, dropping any later
-                            // resources.
-                            XmlElement linkEl = el["linkage"];
+                            // Children are matched by local name and the gmd namespace, whatever
+                            // prefix the record uses; a resource without a linkage is skipped.
+                            XmlElement linkEl = el["linkage", "http://www.isotc211.org/2005/gmd"];
                             if (linkEl == null)
-                                break;
+                                continue;
 
                             uri = linkEl.InnerText.Trim();
 
-                            XmlElement protocolEl = el["protocol"];
+                            XmlElement protocolEl = el["protocol", "http://www.isotc211.org/2005/gmd"];
                             if (protocolEl != null)
                             {
                                 fn_ServiceProtocol = protocolEl.InnerText.Trim();
                             }
-                            XmlElement descEl = el["description"];
+                            XmlElement descEl = el["description", "http://www.isotc211.org/2005/gmd"];
                             if (descEl != null)
                             {
                                 // The description is passed as the service type.
                                 fn_ServiceType = descEl.InnerText.Trim();
                             }
-                            XmlElement nameEl = el["name"];
+                            XmlElement nameEl = el["name", "http://www.isotc211.org/2005/gmd"];
                             if (nameEl != null)
                             {
                                 fn_ServiceName = nameEl.InnerText.Trim();
@@ -159,10 +158,10 @@ namespace VelteRel
                     XmlElement bbElement = orgNameNode as XmlElement;
                     if (bbElement != null)
                     {
-                        XmlElement westBoundLongElement = bbElement["westBoundLongitude"];
-                        XmlElement eastBoundLongElement = bbElement["eastBoundLongitude"];
-                        XmlElement northBoundLatElement = bbElement["northBoundLatitude"];
-                        XmlElement southBoundLatElement = bbElement["southBoundLatitude"];
+                        XmlElement westBoundLongElement = bbElement["westBoundLongitude", "http://www.isotc211.org/2005/gmd"];
+                        XmlElement eastBoundLongElement = bbElement["eastBoundLongitude", "http://www.isotc211.org/2005/gmd"];
+                        XmlElement northBoundLatElement = bbElement["northBoundLatitude", "http://www.isotc211.org/2005/gmd"];
+                        XmlElement southBoundLatElement = bbElement["southBoundLatitude", "http://www.isotc211.org/2005/gmd"];
                         // All four edges must be present; any parse failure leaves BoundingBox
                         // unset instead of failing the record.
                         if (westBoundLongElement != null && eastBoundLongElement != null && northBoundLatElement != null && southBoundLatElement != null)
