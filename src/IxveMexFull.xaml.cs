@@ -107,14 +107,22 @@ namespace VelteRel
         }
 
         /// <summary>
-        /// Prefixes mailto: to the bound address before launching it with the shell.
+        /// Prefixes mailto: to the bound address before launching it with the shell; a failure is
+        /// shown with the link, as in the web link handler.
         /// </summary>
         private void HyperlinkEmail_Click(object sender, RoutedEventArgs e)
         {
 
             Hyperlink link = sender as Hyperlink;
             String uriToLaunch = "mailto:" + link.NavigateUri.ToString();
-            System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(uriToLaunch));
+            try
+            {
+                System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(uriToLaunch));
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(String.Format("{0}:, {1}", ex.Message, uriToLaunch));
+            }
             e.Handled = true;
         }
 

@@ -70,7 +70,7 @@ namespace VelteRel
                 // the test is case-insensitive by upper-casing.
                 if (orgNameNode == null)
                     return null;
-                if (!orgNameNode.InnerText.ToUpper().Contains("IXVEMEX"))
+                if (!orgNameNode.InnerText.ToUpperInvariant().Contains("IXVEMEX"))
                     return null;
 
                 // A view name other than full, summary or brief leaves UserControl unset, and the
