@@ -16,7 +16,7 @@ namespace VelteRel
         /// Returns null unless the record parses, uses the gmd namespace, has an MD_Metadata root
         /// and names a IXVEMEX distributor.
         /// </summary>
-        public IRecordViewer GetViewerForRecord(String viewName, String xmlRecord, ISchemaInfo ISchemaInfo)
+        public IRecordViewer GetViewerForRecord(String viewName, String xmlRecord, ISchemaInfo schemaInfo)
         {
             SchemaViewer viewer = new SchemaViewer();
             viewer.RawValue = xmlRecord;
@@ -199,13 +199,13 @@ namespace VelteRel
         /// <summary>
         /// Records are view-only; no editor is offered.
         /// </summary>
-        public IRecordViewer GetEditorForRecord(IRecordViewer inputRecord, ISchemaInfo ISchemaInfo)
+        public IRecordViewer GetEditorForRecord(IRecordViewer inputRecord, ISchemaInfo schemaInfo)
         {
 
             return null;
         }
 
-        public Boolean CanEditMetadataRecord(IRecordViewer inputRecord, ISchemaInfo ISchemaInfo)
+        public Boolean CanEditMetadataRecord(IRecordViewer inputRecord, ISchemaInfo schemaInfo)
         {
             return false;
         }
