@@ -36,7 +36,7 @@ namespace VelteRel
             {
                 if (p is Border)
                 {
-                    DependencyObject p2 = System.Windows.Media.VisualTreeHelper.GetParent((Border)p);
+                    DependencyObject p2 = System.Windows.Media.VisualTreeHelper.GetParent(p);
                     DockPanel dp = null;
                     if (p2 != null)
                     {
