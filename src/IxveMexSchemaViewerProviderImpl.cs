@@ -107,14 +107,14 @@ namespace VelteRel
                 XmlNodeList onlineResources = xmlrecord.SelectNodes("/gmd:MD_Metadata/gmd:distributionInfo/gmd:MD_Distribution/gmd:transferOptions/gmd:MD_DigitalTransferOptions/gmd:onLine/gmd:CI_OnlineResource", nsmgr);
                 if (onlineResources != null)
                 {
-                    foreach (XmlNode i in onlineResources)
+                    foreach (XmlNode onlineResource in onlineResources)
                     {
                         string uri = null;
                         string fn_ServiceProtocol = null;
                         string fn_ServiceName = null;
                         string fn_ServiceType = null;
 
-                        XmlElement el = i as XmlElement;
+                        XmlElement el = onlineResource as XmlElement;
                         if (el != null)
                         {
                             // Children are matched by local name and the gmd namespace, whatever
